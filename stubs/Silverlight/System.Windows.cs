@@ -154,7 +154,7 @@ namespace System.Windows.Threading
 {
     public class Dispatcher
     {
-        private readonly Collections.Generic.Queue<Action> queue = new Collections.Generic.Queue<Action>();
+        private readonly Queue<Action> queue = new Queue<Action>();
 
         public void BeginInvoke(Action a) => queue.Enqueue(a);
 

@@ -169,11 +169,11 @@ namespace UserDefineDataPagerControl.CustomControl
 
         }
 
-        /// Event raised when a property on this object has a new value.
+        /// <summary>Event raised when a property on this object has a new value.</summary>
         public event PropertyChangedEventHandler PropertyChanged;
 
-        /// Raises this object's PropertyChanged event.
-        /// The property that has a new value.
+        /// <summary>Raises this object's PropertyChanged event.</summary>
+        /// <param name="propertyName">The property that has a new value.</param>
         private void OnPropertyChanged(string propertyName)
         {
             if (this.PropertyChanged != null)

@@ -19,8 +19,8 @@ namespace UserDefineDataPagerControl
         public MainPage()
         {
             InitializeComponent();
-            EmployeePageData regData = new EmployeePageData();
-            objEmployeeList = regData.LoadPageRecord();
+            EmployeePageData employeePageData = new EmployeePageData();
+            objEmployeeList = employeePageData.LoadPageRecord();
 
 
             pagerNew.PropertyChanged += new PropertyChangedEventHandler(pagerNew_PropertyChanged);
